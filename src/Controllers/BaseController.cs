@@ -1,0 +1,21 @@
+using System;
+using System.Linq;
+using System.Security.Claims;
+using System.Web;
+using System.Web.Http;
+
+namespace DrameNo.Controllers
+{
+    public class BaseController : ApiController
+    {
+        
+        protected int GetUserId()
+        {
+            var userid = ((ClaimsIdentity)User.Identity).Claims
+                .Where(claim => claim.Type == "http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier")
+                .Select(claim => claim.Value).FirstOrDefault();
+
+            return int.Parse(userid);
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.Http;
+
+namespace DrameNo.Controllers
+{
+    [Authorize]
+    public class FileUploadController : BaseController
+    {
+        public string Post()
+        {
+            var log = NLog.LogManager.GetCurrentClassLogger();
+            HttpRequest httpRequest = System.Web.HttpContext.Current.Request;
+            if (httpRequest.Files.Count > 0)
+            {
+                List<string> files = new List<string>();
+                foreach (string file in httpRequest.Files)
+                {
+                    var postedFile = httpRequest.Files[file];
+                    var codeImage = Guid.NewGuid() + Path.GetExtension(postedFile.FileName);
+
+                    var fileSavedPath = HttpContext.Current.Server.MapPath("/uploads/");
+                    if (!Directory.Exists(fileSavedPath))
+                    {
+                        Directory.CreateDirectory(fileSavedPath);
+                    }
+                    var filePath = fileSavedPath + codeImage;
+                   
+                    postedFile.SaveAs(filePath);
+                    files.Add("/uploads/" + codeImage);
+
+                }
+                if (files.Count == 1)
+                {
+                    return files[0];
+                }
+                else
+                {
+                    return String.Join(";", files);
+                }
+            }
+            return "";
+        }
+    }
+
+}

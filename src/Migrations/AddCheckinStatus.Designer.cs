@@ -1,0 +1,23 @@
+namespace DrameNo.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class AddCheckinStatus : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(AddCheckinStatus));
+        
+        string IMigrationMetadata.Id {
+            get { return "202211040738161_v6"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace DrameNo.Migrations
+{
+    using System.Data.Entity;
+    using System.Data.Entity.Migrations;
+    using DrameNo.Models;
+
+    internal sealed class Configuration : DbMigrationsConfiguration<DrameNo.Models.ApplicationDbContext>
+    {
+        public Configuration()
+        {
+            AutomaticMigrationsEnabled = false;
+        }
+
+        protected override void Seed(DrameNo.Models.ApplicationDbContext context)
+        {
+        }
+    }
+}

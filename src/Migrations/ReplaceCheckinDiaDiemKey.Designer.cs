@@ -1,0 +1,23 @@
+namespace DrameNo.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class ReplaceCheckinDiaDiemKey : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(ReplaceCheckinDiaDiemKey));
+        
+        string IMigrationMetadata.Id {
+            get { return "202211100337530_v7"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace DrameNo.Migrations
+{
+    using System.Data.Entity.Migrations;
+    
+    public partial class ReplaceCheckinDiaDiemKey : DbMigration
+    {
+        public override void Up()
+        {
+            DropForeignKey("dbo.CheckIns", "DiaDiem_ID", "dbo.DiaDiems");
+            DropIndex("dbo.CheckIns", new[] { "DiaDiem_ID" });
+            AddColumn("dbo.CheckIns", "DiaDiemID", c => c.Int(nullable: false));
+            DropColumn("dbo.CheckIns", "DiaDiem_ID");
+        }
+        
+        public override void Down()
+        {
+            AddColumn("dbo.CheckIns", "DiaDiem_ID", c => c.Int());
+            DropColumn("dbo.CheckIns", "DiaDiemID");
+            CreateIndex("dbo.CheckIns", "DiaDiem_ID");
+            AddForeignKey("dbo.CheckIns", "DiaDiem_ID", "dbo.DiaDiems", "ID");
+        }
+    }
+}
