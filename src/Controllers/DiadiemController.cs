@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Http;
 using DrameNo.Models;
 using System.Device.Location;
-using Microsoft.AspNet.Identity;
 
 namespace DrameNo.Controllers
 {

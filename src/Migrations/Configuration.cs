@@ -9,6 +9,7 @@ namespace DrameNo.Migrations
         public Configuration()
         {
             AutomaticMigrationsEnabled = false;
+            SetSqlGenerator("System.Data.SQLite", new SQLiteMigrationSqlGenerator());
         }
 
         protected override void Seed(DrameNo.Models.ApplicationDbContext context)
