@@ -14,7 +14,7 @@ namespace DrameNo.Controllers
         public ActionResult Index()
         {
             var model = dbContext.Users.ToList();
-            return View();
+            return View(model);
         }
 
         public ActionResult Login()

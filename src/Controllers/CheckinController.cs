@@ -21,7 +21,7 @@ namespace DrameNo.Controllers
         /// </summary>
         /// <param name="diaDiemId"></param>
         [HttpGet]
-        public List<CheckInView> GetListCheckin(int? diaDiemId)
+        public List<CheckInView> GetListCheckin(int? diaDiemId = null)
         {
             var checkins = 
             from checkIn in dbContext.Checkins
@@ -106,7 +106,7 @@ namespace DrameNo.Controllers
             checkInRecord.NguoiCapNhat = currentUser;
             checkInRecord.NgayCapNhat = DateTime.Now;
            
-            dbContext.Checkins.Attach(checkInRecord);
+            dbContext.Entry(checkInRecord).State = System.Data.Entity.EntityState.Modified;
             dbContext.SaveChanges();
 
             return 1;
