@@ -34,7 +34,7 @@ case "$1" in
     stop) stop ;;
     adduser) adduser "$2" "$3" ;;
     test)
-        stop; rm -f "$db"
+        stop; rm -rf src/App_Data
         start; stop; start
         trap stop EXIT
         adduser test test123; adduser test2 test456
