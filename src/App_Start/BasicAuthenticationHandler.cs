@@ -18,11 +18,13 @@ namespace DrameNo.App_Start
         protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
             var authorization = request.Headers.Authorization;
-            if (authorization != null && authorization.Scheme == "Basic")
+            var credentials = authorization?.Scheme == "Basic"
+                ? Encoding.UTF8.GetString(Convert.FromBase64String(authorization.Parameter)).Split(new[] { ':' }, 2)
+                : new string[0];
+            if (credentials.Length == 2)
             {
-                var credentials = Encoding.UTF8.GetString(Convert.FromBase64String(authorization.Parameter)).Split(new[] { ':' }, 2);
                 var userName = credentials[0];
-                var passwordSHA256 = Utils.EncodeSHA265(credentials.Last());
+                var passwordSHA256 = Utils.EncodeSHA265(credentials[1]);
                 using (var dbContext = ApplicationDbContext.Create())
                 {
                     var user = dbContext.Users.Where(x => x.UserName == userName && x.Password == passwordSHA256).FirstOrDefault();
