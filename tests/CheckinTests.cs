@@ -52,6 +52,8 @@ namespace DrameNo.Tests
             var two = new MultipartFormDataContent { { new StringContent("1"), "f1", "a.jpg" }, { new StringContent("2"), "f2", "b.png" } };
             Assert.Matches("^/uploads/[^;]+\\.jpg;/uploads/[^;]+\\.png$", (string)Read(Send(HttpMethod.Post, "api/fileupload", two)));
             Assert.Equal("", (string)Read(Send(HttpMethod.Post, "api/fileupload", new MultipartFormDataContent { { new StringContent("x"), "x" } })));
+            var script = new MultipartFormDataContent { { new StringContent("x"), "f1", "a.aspx" } };
+            Assert.Equal(HttpStatusCode.BadRequest, Send(HttpMethod.Post, "api/fileupload", script).StatusCode);
         }
 
         [Fact]

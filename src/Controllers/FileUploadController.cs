@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Web;
 using System.Web.Http;
 
@@ -10,6 +11,8 @@ namespace DrameNo.Controllers
     [Authorize]
     public class FileUploadController : BaseController
     {
+        private static readonly string[] ImageExtensions = { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp", ".heic" };
+
         public string Post()
         {
             var log = NLog.LogManager.GetCurrentClassLogger();
@@ -21,6 +24,10 @@ namespace DrameNo.Controllers
                 {
                     var postedFile = httpRequest.Files[file];
                     var codeImage = Guid.NewGuid() + Path.GetExtension(postedFile.FileName);
+                    if (!ImageExtensions.Contains(Path.GetExtension(codeImage).ToLowerInvariant()))
+                    {
+                        throw new HttpResponseException(HttpStatusCode.BadRequest);
+                    }
 
                     var fileSavedPath = HttpContext.Current.Server.MapPath("/uploads/");
                     if (!Directory.Exists(fileSavedPath))
