@@ -35,9 +35,11 @@ case "$1" in
     adduser) adduser "$2" "$3" ;;
     test)
         stop; rm -rf src/App_Data
-        start; stop; start
-        trap stop EXIT
+        start; stop; start; stop
         adduser test test123; adduser test2 test456
+        sqlite3 "$db" < tests/before-v7.sql
+        start
+        trap stop EXIT
         dotnet test tests ;;
     *) echo "usage: bash run.sh start | stop | adduser NAME PASSWORD | test" >&2; exit 2 ;;
 esac

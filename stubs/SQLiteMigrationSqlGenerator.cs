@@ -65,6 +65,9 @@ namespace DrameNo
                         yield return Regex.Replace(command.CommandText, @"@\w+", m => Literal(command.Parameters[m.Value].Value));
                     }
                     break;
+                case SqlOperation op:
+                    yield return op.Sql;
+                    break;
                 case ForeignKeyOperation _:
                     break;
                 default:

@@ -43,6 +43,14 @@ namespace DrameNo.Tests
         }
 
         [Fact]
+        public void CheckinKeepsItsPlaceThroughMigrationV7()
+        {
+            // run.sh test made it on the v6 schema (tests/before-v7.sql), then let the site migrate.
+            var checkin = Get("api/checkin/getlistcheckin").AsArray().Single(c => (string)c["Detail"] == "trước v7");
+            Assert.Equal("Bến", (string)checkin["DiaDiemName"]);
+        }
+
+        [Fact]
         public void UploadedFilesAreServedAtTheirPaths()
         {
             var one = new MultipartFormDataContent { { new StringContent("ảnh 1"), "f1", "a.jpg" } };
