@@ -102,6 +102,10 @@ namespace DrameNo.Controllers
         {
             var currentUser = GetUserId();
             var checkInRecord = dbContext.Checkins.Where(x => x.ID == checkinId).FirstOrDefault();
+            if (checkInRecord == null)
+            {
+                return -1;
+            }
             checkInRecord.Detail = noiDung;
             checkInRecord.NguoiCapNhat = currentUser;
             checkInRecord.NgayCapNhat = DateTime.Now;
