@@ -35,5 +35,14 @@ namespace DrameNo.Controllers
             Session["username"] = userName;
             return Redirect("/account/index");
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                dbContext.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }

@@ -116,5 +116,14 @@ namespace DrameNo.Controllers
             return 1;
         }
         #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                dbContext.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }

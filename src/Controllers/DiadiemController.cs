@@ -115,5 +115,14 @@ namespace DrameNo.Controllers
             return 0;
         }
         #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                dbContext.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }
