@@ -24,7 +24,7 @@ namespace DrameNo.App_Start
             if (credentials.Length == 2)
             {
                 var userName = credentials[0];
-                var passwordSHA256 = Utils.EncodeSHA265(credentials[1]);
+                var passwordSHA256 = Utils.EncodeSHA256(credentials[1]);
                 using (var dbContext = ApplicationDbContext.Create())
                 {
                     var user = dbContext.Users.Where(x => x.UserName == userName && x.Password == passwordSHA256).FirstOrDefault();

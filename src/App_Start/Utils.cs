@@ -8,7 +8,7 @@ namespace DrameNo.App_Start
 {
     public static class Utils
     {
-        public static string EncodeSHA265(string input)
+        public static string EncodeSHA256(string input)
         {
             using (SHA256 sha256 = SHA256.Create())
             {

@@ -25,7 +25,7 @@ namespace DrameNo.Controllers
         [HttpPost]
         public ActionResult LoginForm(string userName, string password)
         {
-            var passwordSHA256 = Utils.EncodeSHA265(password);
+            var passwordSHA256 = Utils.EncodeSHA256(password);
             var user = dbContext.Users.Where(x => x.UserName == userName && x.Password == passwordSHA256).FirstOrDefault();
             if (user == null) {
                 ModelState.AddModelError("login_failed", "thông tin đăng nhập ko chính xác");
