@@ -12,7 +12,7 @@ namespace DrameNo.Controllers
         protected int GetUserId()
         {
             var userid = ((ClaimsIdentity)User.Identity).Claims
-                .Where(claim => claim.Type == "http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier")
+                .Where(claim => claim.Type == ClaimTypes.NameIdentifier)
                 .Select(claim => claim.Value).FirstOrDefault();
 
             return int.Parse(userid);
